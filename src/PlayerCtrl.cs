@@ -52,11 +52,11 @@ public class PlayerCtrl : MonoBehaviour
                 vec.x += Input.GetAxis("水平移动") * speed;
 
             }
-            if (body.velocity.x >= maxSpeed)
+            if (vec.x >= maxSpeed)
             {
                 vec.x = maxSpeed;
             }
-            if (body.velocity.x <= -maxSpeed)
+            if (vec.x <= -maxSpeed)
             {
                 vec.x = -maxSpeed;
             }
