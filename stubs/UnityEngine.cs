@@ -139,7 +139,7 @@ namespace UnityEngine
     public static class Time
     {
         // A frame lasts a tenth of a second.
-        public static int frameCount;
+        internal static int frameCount;
         public static float time => frameCount / 10f;
         public static float unscaledTime => time;
     }
