@@ -12,6 +12,7 @@ public class JobTests
     static T Get<T>(string name) => Object(name).GetComponent<T>();
     static Vector3 At(string name) => Object(name).transform.position;
     static string Shown(string name) => Get<Text>(name).text;
+    static string[] Letters => new[] { Shown("Text0"), Shown("Text1"), Shown("Text2") };
     static Vector2 Velocity => Get<Rigidbody2D>("Player").velocity;
 
     static void Play(params string[] lines)
@@ -24,10 +25,10 @@ public class JobTests
     {
         Load("Level");
         Play("");
-        Assert.Equal(new[] { "H", "W", "G" }, new[] { Shown("Text0"), Shown("Text1"), Shown("Text2") });
+        Assert.Equal(new[] { "H", "W", "G" }, Letters);
         Play("Z");
         Assert.Equal(1, At("Player").x);
-        Assert.Equal(new[] { "E", "O", "A" }, new[] { Shown("Text0"), Shown("Text1"), Shown("Text2") });
+        Assert.Equal(new[] { "E", "O", "A" }, Letters);
     }
 
     [Fact]
@@ -39,7 +40,7 @@ public class JobTests
         Assert.Equal("E", Shown("Text0"));
         Play("X", "Z", "X");
         Assert.Equal(3, At("Player").x);
-        Assert.Equal(new[] { "E", "O", "A" }, new[] { Shown("Text0"), Shown("Text1"), Shown("Text2") });
+        Assert.Equal(new[] { "E", "O", "A" }, Letters);
     }
 
     [Fact]
@@ -50,7 +51,7 @@ public class JobTests
         Assert.True(Get<PlayerCtrl>("Player").enabled);
         Assert.False(Get<Spell>("Player").enabled);
         Assert.Equal("使用你学过的教程向右冲刺！", Shown("Text"));
-        Assert.Equal(new[] { "GET", "THE", "PIPIS" }, new[] { Shown("Text0"), Shown("Text1"), Shown("Text2") });
+        Assert.Equal(new[] { "GET", "THE", "PIPIS" }, Letters);
         Assert.Null(Object("Banana"));
     }
 
