@@ -74,7 +74,7 @@ public class PVPSpell : MonoBehaviour
         {
             text2.text = "←";
             banText2 = '←';
-            if (banText1 == 8592)
+            if (banText1 == '←')
             {
                 player1.position = new Vector2(player1.position.x - leftSpeed, player1.position.y);
             }
@@ -88,7 +88,7 @@ public class PVPSpell : MonoBehaviour
         {
             text2.text = "↑";
             banText2 = '↑';
-            if (banText1 == 8593)
+            if (banText1 == '↑')
             {
                 player1.position = new Vector2(player1.position.x - leftSpeed, player1.position.y);
             }
@@ -102,7 +102,7 @@ public class PVPSpell : MonoBehaviour
         {
             text2.text = "↓";
             banText2 = '↓';
-            if (banText1 == 8595)
+            if (banText1 == '↓')
             {
                 player1.position = new Vector2(player1.position.x - leftSpeed, player1.position.y);
             }
@@ -116,7 +116,7 @@ public class PVPSpell : MonoBehaviour
         {
             text2.text = "→";
             banText2 = '→';
-            if (banText1 == 8594)
+            if (banText1 == '→')
             {
                 player1.position = new Vector2(player1.position.x - leftSpeed, player1.position.y);
             }
@@ -130,7 +130,7 @@ public class PVPSpell : MonoBehaviour
         {
             text1.text = "←";
             banText1 = '←';
-            if (banText2 == 8592)
+            if (banText2 == '←')
             {
                 player2.position = new Vector2(player2.position.x - leftSpeed, player2.position.y);
             }
@@ -144,7 +144,7 @@ public class PVPSpell : MonoBehaviour
         {
             text1.text = "↑";
             banText1 = '↑';
-            if (banText2 == 8593)
+            if (banText2 == '↑')
             {
                 player2.position = new Vector2(player2.position.x - leftSpeed, player2.position.y);
             }
@@ -158,7 +158,7 @@ public class PVPSpell : MonoBehaviour
         {
             text1.text = "↓";
             banText1 = '↓';
-            if (banText2 == 8595)
+            if (banText2 == '↓')
             {
                 player2.position = new Vector2(player2.position.x - leftSpeed, player2.position.y);
             }
@@ -171,7 +171,7 @@ public class PVPSpell : MonoBehaviour
         {
             text1.text = "→";
             banText1 = '→';
-            if (banText2 == 8594)
+            if (banText2 == '→')
             {
                 player2.position = new Vector2(player2.position.x - leftSpeed, player2.position.y);
             }
