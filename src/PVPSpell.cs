@@ -32,11 +32,11 @@ public class PVPSpell : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        toPlayer1 = new Vector3(player1.transform.position.x, player1.transform.position.y, camera1.transform.position.z);
+        toPlayer1 = new Vector3(player1.position.x, player1.position.y, camera1.transform.position.z);
         camera1.transform.position = toPlayer1;
-        toPlayer2 = new Vector3(player2.transform.position.x, player2.transform.position.y, camera2.transform.position.z);
+        toPlayer2 = new Vector3(player2.position.x, player2.position.y, camera2.transform.position.z);
         camera2.transform.position = toPlayer2;
-        toHalf = new Vector3((player1.transform.position.x + player2.transform.position.x) / 2, mainCamera.transform.position.y, mainCamera.transform.position.z);
+        toHalf = new Vector3((player1.position.x + player2.position.x) / 2, mainCamera.transform.position.y, mainCamera.transform.position.z);
         mainCamera.transform.position = toHalf;
 
         lastTime = endTime - (Time.time - timer);
