@@ -23,7 +23,6 @@ namespace UnityEngine
         public string name;
         public string tag = "Untagged";
         public Transform transform;
-        public GameObject gameObject => this;
 
         public GameObject(string name)
         {
