@@ -24,9 +24,9 @@ public class Spell : MonoBehaviour
         player = transform;
 
         //load file
-        text[0] = File.ReadAllText(System.IO.Path.Combine(Application.dataPath, "StreamingAssets/text0.txt"));
-        text[1] = File.ReadAllText(System.IO.Path.Combine(Application.dataPath, "StreamingAssets/text1.txt"));
-        text[2] = File.ReadAllText(System.IO.Path.Combine(Application.dataPath, "StreamingAssets/text2.txt"));
+        text[0] = File.ReadAllText(Path.Combine(Application.dataPath, "StreamingAssets/text0.txt"));
+        text[1] = File.ReadAllText(Path.Combine(Application.dataPath, "StreamingAssets/text1.txt"));
+        text[2] = File.ReadAllText(Path.Combine(Application.dataPath, "StreamingAssets/text2.txt"));
 
         text0 = player.Find("Canvas/Text0").gameObject.GetComponent<Text>();
         text1 = player.Find("Canvas/Text1").gameObject.GetComponent<Text>();
@@ -37,9 +37,9 @@ public class Spell : MonoBehaviour
             real[i] = text[i].Substring(0, 1);
         }
 
-        text0.text = (text[0]).Substring(0, 1);
-        text1.text = (text[1]).Substring(0, 1);
-        text2.text = (text[2]).Substring(0, 1);
+        text0.text = text[0].Substring(0, 1);
+        text1.text = text[1].Substring(0, 1);
+        text2.text = text[2].Substring(0, 1);
     }
 
     void Update()
@@ -60,9 +60,9 @@ public class Spell : MonoBehaviour
                     real[i] = text[i].Substring(number, 1);
                 }
 
-                text0.text = (text[0]).Substring(number, 1);
-                text1.text = (text[1]).Substring(number, 1);
-                text2.text = (text[2]).Substring(number, 1);
+                text0.text = text[0].Substring(number, 1);
+                text1.text = text[1].Substring(number, 1);
+                text2.text = text[2].Substring(number, 1);
             }
             else if (spellRight == false)
             {
